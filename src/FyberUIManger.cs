@@ -22,6 +22,12 @@ public class FyberUIManger : MonoBehaviour
         // so banner errors retry through this event.
         SystemCommonEvent.Instance.GameUnityADEvent.AddListener(OnEvent_ShowAD_Click);
     }
+    void Update()
+    {
+        // The phone's back key is reported as Escape.
+        if (Input.GetKeyDown(KeyCode.Escape)) BackButtonOnOnClick();
+    }
+
     private void OnEvent_ShowAD_Click(ShowResult arg0)
     {
         if (arg0 == ShowResult.Skipped) BannerAdsButtonOnclick();

@@ -195,7 +195,7 @@ public class Panel_Level01 : MonoBehaviour
         // 打开排行榜
         else if (arg0.ButtonCMD == AppConfig.Button_7_OpenRank)
         {
-
+            Social.ShowLeaderboardUI();
         }
 
         else if(arg0.ButtonCMD == AppConfig.Button_8_CloseOurGame)

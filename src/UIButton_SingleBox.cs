@@ -119,6 +119,7 @@ public class UIButton_SingleBox : MonoBehaviour
         }
 
         SaveState(btnSoundState);
+        SendCommonEvent.Instance.Send_UpdateUILanguageEvent(ID == 1 ? OpenCloseSettign.Sound : OpenCloseSettign.Music);
     }
 
     void SaveState(bool btnSoundState)
