@@ -10,6 +10,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class Commands
 {
+    public const string Usage = "Commands: show | click NAME | send NAME METHOD | key KEY | drag NAME DX [FRAMES] | wait SECONDS";
+
     public static void Run(string line)
     {
         string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -50,7 +52,7 @@ public static class Commands
         }
         else
         {
-            Console.WriteLine("Commands: show | click NAME | send NAME METHOD | key KEY | drag NAME DX [FRAMES] | wait SECONDS");
+            Console.WriteLine(Usage);
         }
         Host.Frame();
     }

@@ -14,7 +14,7 @@ public static class Program
         Scenes.Register();
         SceneManager.LoadScene("Level_01");
         Host.Frame();
-        Console.WriteLine("Commands: show | click NAME | send NAME METHOD | key KEY | drag NAME DX [FRAMES] | wait SECONDS");
+        Console.WriteLine(Commands.Usage);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
