@@ -18,9 +18,14 @@ public class FyberUIManger : MonoBehaviour
     void Start()
     {
         HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
-        // A Skipped result, which Bannerlistener sends on a banner error, requests a new banner,
-        // so banner errors retry through this event.
+        // A Skipped result, which Bannerlistener sends on a banner error, requests a new banner
+        // 30 seconds later, so banner errors retry through this event.
         SystemCommonEvent.Instance.GameUnityADEvent.AddListener(OnEvent_ShowAD_Click);
+    }
+
+    private void OnDestroy()
+    {
+        SystemCommonEvent.Instance.GameUnityADEvent.RemoveListener(OnEvent_ShowAD_Click);
     }
     void Update()
     {
@@ -30,8 +35,11 @@ public class FyberUIManger : MonoBehaviour
 
     private void OnEvent_ShowAD_Click(ShowResult arg0)
     {
-        if (arg0 == ShowResult.Skipped) BannerAdsButtonOnclick();
-        
+        if (arg0 == ShowResult.Skipped)
+        {
+            CancelInvoke("BannerAdsButtonOnclick");
+            Invoke("BannerAdsButtonOnclick", 30);
+        }
     }
 
     public void SetCanPlay()
@@ -84,8 +92,7 @@ public class FyberUIManger : MonoBehaviour
 
     };
     /// <summary>
-    /// Both incentivized results, and "hide" too, report Finished. A single view that reaches
-    /// "hide" and a result state sends Finished twice.
+    /// Both incentivized results report Finished; "hide" only logs, so a view reports it once.
     /// </summary>
     private HZIncentivizedAd.AdDisplayListener IncentivizedAdlistener = delegate (string adState, string adTag)
     {
@@ -97,7 +104,6 @@ public class FyberUIManger : MonoBehaviour
         if (adState.Equals("hide"))
         {
             print("隐藏广告，准备触发结算页面");
-            SendCommonEvent.Instance.SendEvent_AD(ShowResult.Finished);
             print("结算页面方法以触发");
         }
         if (adState.Equals("click"))
@@ -129,7 +135,7 @@ public class FyberUIManger : MonoBehaviour
 
     /// <summary>
     /// Only "error" is acted on. It is reported as Skipped, which OnEvent_ShowAD_Click turns into a
-    /// fresh banner request.
+    /// fresh banner request 30 seconds later.
     /// </summary>
     private HZBannerAd.AdDisplayListener Bannerlistener = delegate (string adState, string adTag)
     {

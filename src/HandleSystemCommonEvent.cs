@@ -28,8 +28,9 @@ public class HandleSystemCommonEvent : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Removes the UI listener, because the static event hub outlives this object.
+        // Removes the UI and setting listeners, because the static event hub outlives this object.
         SystemCommonEvent.Instance.GameUIEvent.RemoveListener(OnEvent_Click);
+        SystemCommonEvent.Instance.UpdateUILanguageEvent.RemoveListener(OnLanguageEvent_Click);
     }
 
     private void OnEvent_Click(UIParameterInfo arg0)

@@ -48,9 +48,13 @@ public class AdsAndPurchaseTests : GameTest
         UnityAction<ShowResult> record = results.Add;
         SystemCommonEvent.Instance.GameUnityADEvent.AddListener(record);
         Assert.Contains("Heyzap shows a", Run("send Ads RandomPlayAd"));
-        SystemCommonEvent.Instance.GameUnityADEvent.RemoveListener(record);
         Assert.False(Commands.Find("Music").GetComponent<AudioSource>().enabled);
-        Assert.Contains(ShowResult.Finished, results);
+        Assert.Equal(new[] { ShowResult.Finished }, results);
+        // A whole incentivized view, its result and then "hide", reports once.
+        results.Clear();
+        Run("send Ads ShowVideoAdsButtonOnclick");
+        SystemCommonEvent.Instance.GameUnityADEvent.RemoveListener(record);
+        Assert.Equal(new[] { ShowResult.Finished }, results);
     }
 
     [Fact]
@@ -67,7 +71,12 @@ public class AdsAndPurchaseTests : GameTest
         string output = Capture(() => Listener<HZBannerAd.AdDisplayListener>("Bannerlistener")("error", ""));
         SystemCommonEvent.Instance.GameUnityADEvent.RemoveListener(record);
         Assert.Equal(new[] { ShowResult.Finished, ShowResult.Failed, ShowResult.Failed, ShowResult.Finished, ShowResult.Skipped }, results);
-        Assert.Contains("Heyzap shows a banner", output);
+        Assert.DoesNotContain("Heyzap shows a banner", output);
+        // The new banner is asked for 30 seconds later, once for errors in a row.
+        Listener<HZBannerAd.AdDisplayListener>("Bannerlistener")("error", "");
+        Assert.DoesNotContain("Heyzap shows a banner", Run("wait 29"));
+        output = Run("wait 1", "wait 60");
+        Assert.Equal(2, output.Split("Heyzap shows a banner").Length);
     }
 
     [Fact]
