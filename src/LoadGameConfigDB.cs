@@ -46,8 +46,7 @@ public class LoadGameConfigDB : MonoBehaviour
     {
         // Returns the table's own list, not a copy; changes made by callers alter the loaded asset
         // data.
-        List<ShopBuyRoleInfo> t = m_GameUIDataTable.ShopRoleList;
-        return t;
+        return m_GameUIDataTable.ShopRoleList;
     }
 
     /// <summary>
@@ -64,8 +63,7 @@ public class LoadGameConfigDB : MonoBehaviour
             ShopBuyRoleInfo info = list_ShopBuyInfo[i];
             if (info != null && info.ID == id)
             {
-                t = info;
-                return t;
+                return info;
             }
 
         }
@@ -84,8 +82,7 @@ public class LoadGameConfigDB : MonoBehaviour
             ThemeInfo themeInfo = m_GameUIDataTable.ThemeList[i];
             if (themeInfo != null && themeInfo.ID == id)
             {
-                info = themeInfo;
-                return info;
+                return themeInfo;
             }
         }
 
@@ -101,11 +98,10 @@ public class LoadGameConfigDB : MonoBehaviour
         GameTextDataTableInfo info = new GameTextDataTableInfo();
         for (int i = 0; i < m_ChangeLanguage.TextDataTable.Count; i++)
         {
-            GameTextDataTableInfo figure = m_ChangeLanguage.TextDataTable[i];
-            if (figure.GameTextGUID == id)
+            GameTextDataTableInfo textInfo = m_ChangeLanguage.TextDataTable[i];
+            if (textInfo.GameTextGUID == id)
             {
-                info = figure;
-                return info;
+                return textInfo;
             }
         }
         return info;
@@ -116,11 +112,10 @@ public class LoadGameConfigDB : MonoBehaviour
         GameElementDataTableInfo info = new GameElementDataTableInfo();
         for (int i = 0; i < m_GameElementTable.ElementDataTable.Count; i++)
         {
-            GameElementDataTableInfo figure = m_GameElementTable.ElementDataTable[i];
-            if (figure.GameElementId == id)
+            GameElementDataTableInfo elementInfo = m_GameElementTable.ElementDataTable[i];
+            if (elementInfo.GameElementId == id)
             {
-                info = figure;
-                return info;
+                return elementInfo;
             }
         }
         return info;
@@ -132,8 +127,6 @@ public class LoadGameConfigDB : MonoBehaviour
     /// </summary>
     public GameLevelDataTableInfo LoadLevel(int level)
     {
-        GameLevelDataTableInfo t = null;
-
         if (m_GameLevelDataTable != null)
         {
             List<GameLevelDataTableInfo> l = m_GameLevelDataTable.LevelDataTable;
@@ -142,12 +135,11 @@ public class LoadGameConfigDB : MonoBehaviour
             {
                 if (l[i].GameLevel == level)
                 {
-                    t = l[i];
-                    return t;
+                    return l[i];
                 }
             }
         }
-        return t;
+        return null;
     }
 
 
