@@ -245,14 +245,13 @@ public class Panel_SelectLevel : MonoBehaviour, IBeginDragHandler, IDragHandler,
     /// 读取当前关卡的时间
     /// </summary>
     /// <returns></returns>
-    public int CurrentTime(int levevl)
+    public int CurrentTime(int level)
     {
         // 设置加载最小的时间
         int t = 0;
-        if(LevelCurrentTimeDic[levevl] > t)
+        if(LevelCurrentTimeDic[level] > t)
         {
-            t = LevelCurrentTimeDic[levevl];
-            return t;
+            return LevelCurrentTimeDic[level];
         }
 
         return t;
@@ -390,14 +389,14 @@ public class Panel_SelectLevel : MonoBehaviour, IBeginDragHandler, IDragHandler,
     {
         for (int i = 0; i < levelList.Count; i++)
         {
-            levelList[i].GetComponent<SelectLevelCell>().m_Button.enabled = false;
+            levelList[i].m_Button.enabled = false;
         }
     }
     public void LevelButtonOpen()
     {
         for (int i = 0; i < levelList.Count; i++)
         {
-            levelList[i].GetComponent<SelectLevelCell>().m_Button.enabled = true;
+            levelList[i].m_Button.enabled = true;
         }
     }
     public void OnBeginDrag(PointerEventData eventData)
