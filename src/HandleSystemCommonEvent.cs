@@ -18,7 +18,7 @@ public class HandleSystemCommonEvent : MonoBehaviour
     {
         // 通用按键按钮触发
         SystemCommonEvent.Instance.GameUIEvent.AddListener(OnEvent_Click);
-        SystemCommonEvent.Instance.UpdateUILanguageEvent.AddListener(OnLanguageEvent_Click);
+        SystemCommonEvent.Instance.UpdateUILanguageEvent.AddListener(OnSettingEvent_Click);
 
         // 底部脚本有控制音乐开关代码
         Open_AudioSourceMusic();
@@ -30,7 +30,7 @@ public class HandleSystemCommonEvent : MonoBehaviour
     {
         // Removes the UI and setting listeners, because the static event hub outlives this object.
         SystemCommonEvent.Instance.GameUIEvent.RemoveListener(OnEvent_Click);
-        SystemCommonEvent.Instance.UpdateUILanguageEvent.RemoveListener(OnLanguageEvent_Click);
+        SystemCommonEvent.Instance.UpdateUILanguageEvent.RemoveListener(OnSettingEvent_Click);
     }
 
     private void OnEvent_Click(UIParameterInfo arg0)
@@ -96,10 +96,9 @@ public class HandleSystemCommonEvent : MonoBehaviour
     }
 
     /// 切换音效 & 音乐开关
-    private void OnLanguageEvent_Click(OpenCloseSettign arg0)
+    private void OnSettingEvent_Click(OpenCloseSettign arg0)
     {
-        // Despite its name, this handler re-reads the saved flag for whichever of sound or music
-        // was toggled.
+        // Re-reads the saved flag for whichever of sound or music was toggled.
         if (arg0 == OpenCloseSettign.Sound) Open_AudioSourceSound();
         else if (arg0 == OpenCloseSettign.Music) Open_AudioSourceMusic();
     }
