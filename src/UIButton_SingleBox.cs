@@ -62,8 +62,6 @@ public class UIButton_SingleBox : MonoBehaviour
             else
             {
                 btnSoundState = true;
-                // The second assignment overrides the first, so the open sprite is the one shown.
-                btnSoundBG.sprite = m_spriteClose;
                 btnSoundBG.sprite = m_spriteOpen;
             }
             Refresh_ShowState();
