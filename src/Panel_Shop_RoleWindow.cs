@@ -39,7 +39,7 @@ public class Panel_Shop_RoleWindow : MonoBehaviour, IBeginDragHandler, IDragHand
     /// <summary>
     /// Rebuilt on every swipe end and only used to join the previous and current IDs.
     /// </summary>
-    StringBuilder s = new StringBuilder();
+    StringBuilder animID = new StringBuilder();
     public Button m_BtnBuy;
     public Button m_BtnDefaultBig;
 
@@ -390,14 +390,14 @@ public class Panel_Shop_RoleWindow : MonoBehaviour, IBeginDragHandler, IDragHand
         // The previous and current IDs are joined as decimal text. For example, 1 then 2 gives
         // "12", and 2 then 1 gives "21". Two-digit IDs would run together, so "1" then "12" gives
         // "112".
-        s = new StringBuilder();
-        s.Append(CurrentCenterIDLast);
-        s.Append(CurrentCenterID);
+        animID = new StringBuilder();
+        animID.Append(CurrentCenterIDLast);
+        animID.Append(CurrentCenterID);
         // Updated before the animation call so the next swipe pairs from this ID.
         CurrentCenterIDLast = CurrentCenterID;
         if (PlayableDirectorBO.Instance != null)
         {
-            PlayableDirectorBO.Instance.PlayShopRoleList(m_IsRightToLeft, s.ToString(), CurrentCenterID);
+            PlayableDirectorBO.Instance.PlayShopRoleList(m_IsRightToLeft, animID.ToString(), CurrentCenterID);
         }
 
         RefreshStateBuyBtn();
