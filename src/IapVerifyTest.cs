@@ -171,7 +171,7 @@ public class IapVerifyTest : MonoBehaviour, IStoreListener
 		}
 		catch (Exception ex)
 		{
-			Debug.LogWarning("Exception: " + ex.Message.ToString());
+			Debug.LogWarning("Exception: " + ex.Message);
 		}
 		return PurchaseProcessingResult.Complete;	
 	}
